@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class QuitGame : MonoBehaviour {
+	void OnMouseDown()
+	{
+		Debug.Log ("quitttt");
+		Application.Quit();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class back_to_theme : MonoBehaviour {
+	void OnMouseDown()
+	{
+
+		Application.LoadLevel("main");
+	}
+}
