@@ -21,7 +21,7 @@ public static class Host {
 	{
 		string[] w = line.Split(new[] {' '}, StringSplitOptions.RemoveEmptyEntries);
 		GameObject target = w.Length > 1 ? GameObject.Find(w[1]) : null;
-		float x = 0, y = 0;
+		float x, y;
 		if(w.Length == 2 && w[0] == "load")
 		{
 			Application.LoadLevel(w[1]);
