@@ -9,17 +9,17 @@ public class LoadThemeImages : MonoBehaviour {
 		                 , o => (Texture2D)o );
 		for(int i = 0; i<GlobalValues.image_count;i++)
 		{
-			GameObject sourceObject2 = Instantiate(Resources.Load("prefabs/puzzle_image_button_prefab")) as GameObject;
-			sourceObject2.name=all_textures[i].name;
-			sourceObject2.renderer.material.mainTexture=all_textures[i];
+			GameObject button = Instantiate(Resources.Load("prefabs/puzzle_image_button_prefab")) as GameObject;
+			button.name=all_textures[i].name;
+			button.renderer.material.mainTexture=all_textures[i];
 		}
-		GameObject[] levels = GameObject.FindGameObjectsWithTag("puzzle_piece");
-		levels[0].transform.position = new Vector3(1f,1.5f,-1);
-		levels[1].transform.position = new Vector3(4f,1.5f,-1);
-		levels[2].transform.position = new Vector3(7f,1.5f,-1);
-		levels[3].transform.position = new Vector3(1f,-1f,-1);
-		levels[4].transform.position = new Vector3(4f,-1f,-1);
-		levels[5].transform.position = new Vector3(7f,-1f,-1);
+		GameObject[] buttons = GameObject.FindGameObjectsWithTag("puzzle_piece");
+		buttons[0].transform.position = new Vector3(1f,1.5f,-1);
+		buttons[1].transform.position = new Vector3(4f,1.5f,-1);
+		buttons[2].transform.position = new Vector3(7f,1.5f,-1);
+		buttons[3].transform.position = new Vector3(1f,-1f,-1);
+		buttons[4].transform.position = new Vector3(4f,-1f,-1);
+		buttons[5].transform.position = new Vector3(7f,-1f,-1);
 	}
 
 }
