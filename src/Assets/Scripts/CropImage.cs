@@ -40,20 +40,20 @@ public class CropImage : MonoBehaviour {
 				int yf=Mathf.FloorToInt(piece_height)*j;
 				int fw=Mathf.FloorToInt(piece_width);
 				int fh=Mathf.FloorToInt(piece_height);
-				GameObject sourceObject = Instantiate(Resources.Load("prefabs/location_prefab")) as GameObject;
-				sourceObject.name="location_"+i.ToString()+"_"+j.ToString();
-				sourceObject.tag=i.ToString()+"_"+j.ToString();
+				GameObject location = Instantiate(Resources.Load("prefabs/location_prefab")) as GameObject;
+				location.name="location_"+i.ToString()+"_"+j.ToString();
+				location.tag=i.ToString()+"_"+j.ToString();
 				Color[] c= tex1.GetPixels(yf,xf,fw,fh);
 				Texture2D tex= new Texture2D(fw,fh);
 				tex.SetPixels(c);
 				tex.Apply();
-				GameObject sourceObject2 = Instantiate(Resources.Load("prefabs/piece_prefab")) as GameObject;
-				sourceObject2.AddComponent("DragDrop");
-				sourceObject2.transform.localScale=new Vector3(GameObject.Find("PuzzleImage").transform.localScale.x/piece_count,GameObject.Find("PuzzleImage").transform.localScale.y/piece_count,0.1f);
-				sourceObject2.name="piece_"+i.ToString()+"_"+j.ToString();
-				sourceObject2.tag=i.ToString()+"_"+j.ToString();
-				sourceObject2.renderer.material.mainTexture=tex;
-				sourceObject2.transform.position=new Vector3(UnityEngine.Random.Range(4,10),UnityEngine.Random.Range(-2,3),0);
+				GameObject piece = Instantiate(Resources.Load("prefabs/piece_prefab")) as GameObject;
+				piece.AddComponent("DragDrop");
+				piece.transform.localScale=new Vector3(GameObject.Find("PuzzleImage").transform.localScale.x/piece_count,GameObject.Find("PuzzleImage").transform.localScale.y/piece_count,0.1f);
+				piece.name="piece_"+i.ToString()+"_"+j.ToString();
+				piece.tag=i.ToString()+"_"+j.ToString();
+				piece.renderer.material.mainTexture=tex;
+				piece.transform.position=new Vector3(UnityEngine.Random.Range(4,10),UnityEngine.Random.Range(-2,3),0);
 
             }
         

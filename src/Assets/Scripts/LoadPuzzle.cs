@@ -150,14 +150,14 @@ public class LoadPuzzle : MonoBehaviour {
 				Texture2D tex= new Texture2D(fw,fh);
 				tex.SetPixels(c);
 				tex.Apply();
-				GameObject sourceObject2 = Instantiate(Resources.Load("prefabs/piece_prefab")) as GameObject;
-				sourceObject2.AddComponent("DragDrop");
-				sourceObject2.transform.localScale=new Vector3(GameObject.Find("PuzzleImage").transform.localScale.x/piece_count,GameObject.Find("PuzzleImage").transform.localScale.y/piece_count,0.1f);
-				sourceObject2.name="piece_"+i.ToString()+"_"+j.ToString();
-				sourceObject2.tag=i.ToString()+"_"+j.ToString();
-				sourceObject2.renderer.material.mainTexture=tex;
-				sourceObject2.transform.position=new Vector3(UnityEngine.Random.Range(4,10),UnityEngine.Random.Range(-2,3),-5);
-				sourceObject2.transform.position=locations[z];
+				GameObject piece = Instantiate(Resources.Load("prefabs/piece_prefab")) as GameObject;
+				piece.AddComponent("DragDrop");
+				piece.transform.localScale=new Vector3(GameObject.Find("PuzzleImage").transform.localScale.x/piece_count,GameObject.Find("PuzzleImage").transform.localScale.y/piece_count,0.1f);
+				piece.name="piece_"+i.ToString()+"_"+j.ToString();
+				piece.tag=i.ToString()+"_"+j.ToString();
+				piece.renderer.material.mainTexture=tex;
+				piece.transform.position=new Vector3(UnityEngine.Random.Range(4,10),UnityEngine.Random.Range(-2,3),-5);
+				piece.transform.position=locations[z];
 				z++;
 				
 			}
