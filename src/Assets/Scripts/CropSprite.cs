@@ -36,8 +36,7 @@ public class CropSprite : MonoBehaviour {
 		Debug.Log ("y-before: "+sr.bounds.size.y);
 		
 		
-		Rect r=new Rect ();
-		r=textureRect;
+		Rect r=textureRect;
 
 		Debug.Log (r.width+" - "+r.height);
 		Debug.Log (r.x+" - "+r.y);
@@ -54,16 +53,15 @@ public class CropSprite : MonoBehaviour {
 				Debug.Log("rectx_y: "+r.x+" "+r.y);
 				Sprite s2=Sprite.Create(t, r, new Vector2(i,j), piece_scale);
 				locations[i,j]=new GameObject("location_"+i.ToString()+"_"+j.ToString());
-				locations[i,j].tag=(i.ToString()+"_"+j.ToString()).ToString();
+				locations[i,j].tag=i.ToString()+"_"+j.ToString();
 				BoxCollider2D location_col=locations[i,j].AddComponent<BoxCollider2D>();
-				BoxCollider2D loc_col=locations[i,j].collider2D as BoxCollider2D;
-				loc_col.size=new Vector2(piece_width/piece_scale,piece_height/piece_scale);
+				location_col.size=new Vector2(piece_width/piece_scale,piece_height/piece_scale);
 				SpriteRenderer lsr=locations[i,j].AddComponent<SpriteRenderer>();
 				lsr.sortingOrder=-1;
 				lsr.sprite=location_sprite;
 				locations[i,j].transform.position=new Vector2(4*i,4*j);
 				pieces[i,j]=new GameObject("piece_"+i.ToString()+"_"+j.ToString());
-				pieces[i,j].tag=(i.ToString()+"_"+j.ToString()).ToString();
+				pieces[i,j].tag=i.ToString()+"_"+j.ToString();
 
 				SpriteRenderer psr=pieces[i,j].AddComponent<SpriteRenderer>();
 				pieces[i,j].AddComponent("DragDrop");
@@ -72,9 +70,8 @@ public class CropSprite : MonoBehaviour {
 				rb2d.gravityScale=0;
 				BoxCollider2D col=pieces[i,j].AddComponent<BoxCollider2D>();
 				col.isTrigger=true;
-				BoxCollider2D xcol=pieces[i,j].collider2D as BoxCollider2D;
-				xcol.size=new Vector2(piece_width/piece_scale,piece_height/piece_scale);
-				xcol.center=new Vector2((piece_width/piece_scale)/2-(4*i),(piece_height/piece_scale)/2-(4*j));
+				col.size=new Vector2(piece_width/piece_scale,piece_height/piece_scale);
+				col.center=new Vector2((piece_width/piece_scale)/2-(4*i),(piece_height/piece_scale)/2-(4*j));
 				
 				pieces[i,j].transform.position=new Vector3(-10,0,0);
 				
