@@ -22,7 +22,6 @@ public class StartValues : MonoBehaviour {
 		{
 		case 2:
 			//set unlocked levels to unlocked buttons
-			button_sprite = GameObject.Find ("level1").GetComponent<SpriteRenderer> ().sprite;
 			button_sprite= (Sprite)Resources.Load("images/buttons/level1", typeof(Sprite));
 			GameObject.Find("level1").GetComponent<SpriteRenderer>().sprite = button_sprite;
 			//lock all other levels
@@ -34,7 +33,6 @@ public class StartValues : MonoBehaviour {
 			break;
 		case 3:
 			//set unlocked levels to unlocked buttons
-			button_sprite = GameObject.Find ("level1").GetComponent<SpriteRenderer> ().sprite;
 			button_sprite= (Sprite)Resources.Load("images/buttons/level1", typeof(Sprite));
 			GameObject.Find("level1").GetComponent<SpriteRenderer>().sprite = button_sprite;
 
@@ -49,7 +47,6 @@ public class StartValues : MonoBehaviour {
 			break;
 		case 4:
 			//set unlocked levels to unlocked buttons
-			button_sprite = GameObject.Find ("level1").GetComponent<SpriteRenderer> ().sprite;
 			button_sprite= (Sprite)Resources.Load("images/buttons/level1", typeof(Sprite));
 			GameObject.Find("level1").GetComponent<SpriteRenderer>().sprite = button_sprite;
 			
@@ -67,7 +64,6 @@ public class StartValues : MonoBehaviour {
 			break;
 		case 5:
 			//set unlocked levels to unlocked buttons
-			button_sprite = GameObject.Find ("level1").GetComponent<SpriteRenderer> ().sprite;
 			button_sprite= (Sprite)Resources.Load("images/buttons/level1", typeof(Sprite));
 			GameObject.Find("level1").GetComponent<SpriteRenderer>().sprite = button_sprite;
 			
@@ -89,7 +85,6 @@ public class StartValues : MonoBehaviour {
 			break;
 		case 8:
 			//set unlocked levels to unlocked buttons
-			button_sprite = GameObject.Find ("level1").GetComponent<SpriteRenderer> ().sprite;
 			button_sprite= (Sprite)Resources.Load("images/buttons/level1", typeof(Sprite));
 			GameObject.Find("level1").GetComponent<SpriteRenderer>().sprite = button_sprite;
 			
@@ -114,7 +109,6 @@ public class StartValues : MonoBehaviour {
 			break;
 		case 10:
 			//set unlocked levels to unlocked buttons
-			button_sprite = GameObject.Find ("level1").GetComponent<SpriteRenderer> ().sprite;
 			button_sprite= (Sprite)Resources.Load("images/buttons/level1", typeof(Sprite));
 			GameObject.Find("level1").GetComponent<SpriteRenderer>().sprite = button_sprite;
 			
